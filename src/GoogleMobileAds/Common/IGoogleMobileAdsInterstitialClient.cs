@@ -1,0 +1,21 @@
+namespace GoogleMobileAds.Common
+{
+    using GoogleMobileAds;
+    using GoogleMobileAds.Api;
+
+    /// <summary>
+    /// Platform interstitial client; IsLoaded tells whether ShowInterstitial has an ad ready.
+    /// </summary>
+    internal interface IGoogleMobileAdsInterstitialClient
+    {
+        void CreateInterstitialAd(string adUnitId);
+
+        void LoadAd(AdRequest request);
+
+        bool IsLoaded();
+
+        void ShowInterstitial();
+
+        void DestroyInterstitial();
+    }
+}
