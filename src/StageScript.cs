@@ -146,9 +146,8 @@ public class StageScript : MonoBehaviour
 
 	public void addScore ()
 	{
-		// The last note is never advanced to; once the cursor reaches it, the previously played
-		// note repeats.
-		if (cursorSound + 1 < song.Length) {
+		// Each tap plays the next note, up to the last one; past the end the last note repeats.
+		if (cursorSound < song.Length) {
 			soundPlayed = song [Mathf.RoundToInt (cursorSound)];
 			cursorSound++;
 		} else {
@@ -171,9 +170,8 @@ public class StageScript : MonoBehaviour
 	public void generateRowOfTile (float posY)
 	{
 		int randButtonToMark = 4;
-		// Column 0 to 3 for the black tile; Random.value can reach 1.0, which would give 4 and
-		// leave the row all white.
-		float buttonBlackPos = Mathf.FloorToInt (UnityEngine.Random.value * randButtonToMark);
+		// Column 0 to 3 for the black tile; the int Range leaves out its maximum.
+		float buttonBlackPos = UnityEngine.Random.Range (0, randButtonToMark);
 
 		for (int counter = 0; counter < randButtonToMark; counter++) { //setta il resto dei tile della row
 			Transform tileGenerated;
