@@ -208,7 +208,7 @@ public class GameTests
 		Player.wait (0.5f);
 		float half = stage.tombolContainer.position.y;
 		Player.wait (0.5f);
-		Assert.True (half - stage.tombolContainer.position.y > start - half);
+		Assert.True (half - stage.tombolContainer.position.y > (start - half) * 1.02f);
 		for (int frames = 0; count<GameEndScript> () == 0 && frames < 3000; frames++) {
 			TilePressedScript next = nextTile ();
 			if (next != null && !next.isEnd && next.transform.position.y < 2)
@@ -242,7 +242,7 @@ public class GameTests
 		Player.click (1.5f, -2);
 		Player.wait (0.1f);
 		playLevel (4);
-		tap (nextTile (), 20);
+		tap (nextTile (), 21);
 		Assert.Equal (1, count<GameEndScript> ());
 		Assert.Equal (0, stage.getTimer ());
 		Assert.Equal (4, PlayerPrefs.GetInt ("LEVEL_GAME"));
