@@ -2,6 +2,7 @@
 // plainest working form. Art is blank: a sprite is a colour.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,7 +56,7 @@ public static class Scenes
 		songHandler.LevelListMode = new[] { Config.MODE_PIANO.TYPE_PLAY, Config.MODE_PIANO.TYPE_ARCADE, Config.MODE_PIANO.TYPE_ZEN,
 			Config.MODE_PIANO.TYPE_RELAY, Config.MODE_PIANO.TYPE_PLAY, Config.MODE_PIANO.TYPE_ARCADE, Config.MODE_PIANO.TYPE_RELAY, Config.MODE_PIANO.TYPE_FREE };
 		songHandler.Leveltime = new float[] { 30, 30, 15, 20, 30, 30, 25, 30 };
-		songHandler.levelSpeed = Array.ConvertAll (songHandler.Leveltime, time => new Vector2 (0.5f, 1));
+		songHandler.levelSpeed = Enumerable.Repeat (new Vector2 (0.5f, 1), 8).ToArray ();
 		songHandler.levelSpeed [5] = new Vector2 (0.7f, 1.4f);
 
 		SoundEffectsHelper sounds = global.AddComponent<SoundEffectsHelper> ();

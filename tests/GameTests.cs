@@ -334,7 +334,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void highScoresAreReadUnderTheirModesKeyAndABestTimeOfZeroIsRefused ()
+	public void playerRecordsReadHighScoresUnderTheirModesKeyRefuseABestTimeOfZeroAndNameAPlayer ()
 	{
 		GlobalScript global = GlobalScript.Instance;
 		string[] keys = { "HighScoreArcade", "HighScoreFree", "HighScoreZen", "HighScoreRelay" };
@@ -349,5 +349,6 @@ public class GameTests
 		Assert.Equal (0, global.getHighScore ());
 		global.setTimer (0);
 		Assert.Equal (60, global.getBestTime ());
+		Assert.Equal ("PlayerName", global.getUsername ());
 	}
 }
