@@ -149,8 +149,7 @@ public class GlobalScript : MonoBehaviour
 			PlayerPrefs.SetFloat("BestTime",60);
 
 		}
-		float temp= PlayerPrefs.GetFloat("BestTime");
-		return temp;
+		return PlayerPrefs.GetFloat("BestTime");
 	}
 	public void setBestTime(float value)
 	{
@@ -191,8 +190,7 @@ public class GlobalScript : MonoBehaviour
 	/// </summary>
 	public void createTextMesh(string text, Vector3 pos, int fontsize = 250){
 
-		TextMesh intanceText = textUI;
-		intanceText = Instantiate(intanceText);
+		TextMesh intanceText = Instantiate(textUI);
 		intanceText.transform.position = pos;
 		intanceText.fontSize = fontsize;
 		intanceText.text = text;

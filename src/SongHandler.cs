@@ -33,9 +33,8 @@ public class SongHandler : MonoBehaviour
 
 	public string[] selectSong (int value){
 
-		string stringPiano = string.Empty;
 		// value is 1-based. The song text holds tokens separated by underscores.
-		stringPiano = LevelsongList [value-1].text;
+		string stringPiano = LevelsongList [value-1].text;
 
 		Debug.Log (stringPiano);
 

@@ -71,8 +71,7 @@ public class SoundEffectsHelper : MonoBehaviour
 	}
 	private void addSoundToDic(AudioClip soundName, string ext)
 	{
-		int index = 0 ;
-		index = bypassAudioManager.RegisterSoundFile ("ResourcesWTF/Sounds/" + soundName.name+ext);
+		int index = bypassAudioManager.RegisterSoundFile ("ResourcesWTF/Sounds/" + soundName.name+ext);
 		// Keyed by clip name. When a name repeats, only the first registered index is kept.
 		if (!soundNameDic.ContainsKey (soundName.name)) {
 			soundNameDic.Add (soundName.name, index);

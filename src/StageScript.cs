@@ -60,17 +60,14 @@ public class StageScript : MonoBehaviour
 		tileSize = 2.5f;
 
 		//Setting line width
-		Vector3 vec1 = new Vector3 ();
-		Vector3 vec2 = new Vector3 ();
-		vec1 = Camera.main.ViewportToWorldPoint (Vector2.zero);
-		vec2 = Camera.main.ViewportToWorldPoint (Vector2.one);
+		Vector3 vec1 = Camera.main.ViewportToWorldPoint (Vector2.zero);
+		Vector3 vec2 = Camera.main.ViewportToWorldPoint (Vector2.one);
 		// Half the world height of one screen pixel, used as the gap between tiles so neighbouring
 		// rows and columns do not touch.
 		lineWidth = (vec2.y - vec1.y) / Screen.height / 2;
 		Debug.Log ("Line width: " + lineWidth);
 
-		scoreUI = GlobalScript.Instance.textUI;
-		scoreUI = Instantiate (scoreUI);
+		scoreUI = Instantiate (GlobalScript.Instance.textUI);
 		scoreUI.transform.position = new Vector3 (0, 4.2f, -3);
 		scoreUI.text = "0";
 
@@ -92,8 +89,7 @@ public class StageScript : MonoBehaviour
 
 	private void setLevelSong ()
 	{
-		int levelSelect = 0;
-		levelSelect = Config.getLevelSelect ();
+		int levelSelect = Config.getLevelSelect ();
 		SongHandler songHandler = FindObjectOfType<SongHandler> ();
 		song = songHandler.selectSong (levelSelect);
 		timerCustom = FindObjectOfType<SongHandler> ().getTimeSong (levelSelect, gameType);
@@ -289,8 +285,7 @@ public class StageScript : MonoBehaviour
 					timerCustom = 0;
 					stopGame ();
 
-					Transform gameOverPrefab = GlobalScript.Instance.gameOverInterfacePrefab;		
-					Instantiate (gameOverPrefab);
+					Instantiate (GlobalScript.Instance.gameOverInterfacePrefab);
 				}
 				scoreUI.text = Math.Round (timerCustom, 2) + "''";
 			}

@@ -119,8 +119,7 @@ public class TilePressedScript : MonoBehaviour
 	void ShowGameOver ()
 	{
 		theStage.isWin = false;
-		Transform gameOverPrefab = GlobalScript.Instance.gameOverInterfacePrefab;		
-		Instantiate (gameOverPrefab);
+		Instantiate (GlobalScript.Instance.gameOverInterfacePrefab);
 
 		Transform tombolGenerated = Instantiate (tombolWrong);
 		tombolGenerated.transform.parent = theStage.tombolContainer.transform;
@@ -149,8 +148,7 @@ public class TilePressedScript : MonoBehaviour
 					theStage.isLostLevel = true;
 				}
 				SoundEffectsHelper.Instance.MakePianoSound ("7");
-				Transform gameOverPrefab = GlobalScript.Instance.gameOverInterfacePrefab;		
-				Transform tombolGenerated = Instantiate (gameOverPrefab);
+				Instantiate (GlobalScript.Instance.gameOverInterfacePrefab);
 			}
 		}
 		// Below -6 a tile is off screen and is removed.
