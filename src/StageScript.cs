@@ -78,7 +78,7 @@ public class StageScript : MonoBehaviour
 
 		// Rows start at counter 1 because slot 0 holds the start tile, so three rows are laid
 		// above it.
-		for (int i = 4, counter = 1; counter < i; counter++)  // Da = 1 perché 0 è il tile del PLAY
+		for (int counter = 1; counter < 4; counter++)  // Da = 1 perché 0 è il tile del PLAY
 			generateRowOfTile (-3.75f - lineWidth + counter * (tileSize + lineWidth));
 
 		setLevelSong ();
@@ -144,7 +144,7 @@ public class StageScript : MonoBehaviour
 	{
 		// Each tap plays the next note, up to the last one; past the end the last note repeats.
 		if (cursorSound < song.Length) {
-			soundPlayed = song [Mathf.RoundToInt (cursorSound)];
+			soundPlayed = song [cursorSound];
 			cursorSound++;
 		} else {
 		}
@@ -167,7 +167,7 @@ public class StageScript : MonoBehaviour
 	{
 		int randButtonToMark = 4;
 		// Column 0 to 3 for the black tile; the int Range leaves out its maximum.
-		float buttonBlackPos = UnityEngine.Random.Range (0, randButtonToMark);
+		int buttonBlackPos = UnityEngine.Random.Range (0, randButtonToMark);
 
 		for (int counter = 0; counter < randButtonToMark; counter++) { //setta il resto dei tile della row
 			Transform tileGenerated;
