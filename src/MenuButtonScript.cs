@@ -7,10 +7,10 @@ public class MenuButtonScript : MonoBehaviour {
 	public bool zenMode;
 	public bool relayMode;
 	public bool moreButton;
-	MenuScript theStage;
+	MenuScript theMenu;
 	// Use this for initialization
 	void Start () {
-		theStage = FindObjectOfType<MenuScript>();
+		theMenu = FindObjectOfType<MenuScript>();
 		// OnMouseDown and OnMouseUp need a collider, so one is added at runtime.
 		gameObject.AddComponent<BoxCollider2D>();
 	}
@@ -24,13 +24,13 @@ public class MenuButtonScript : MonoBehaviour {
 		// Toggles the more panel by sliding the camera down by 10. The GUI appears only after the
 		// slide ends and hides right away when closing.
 		if(moreButton){
-			if(theStage.onMore){
+			if(theMenu.onMore){
 				hideMoreWindows();
 				LeanTween.move(Camera.main.gameObject,new Vector2(0,0),0.5f).setEase(LeanTweenType.easeOutSine);
-				theStage.onMore = false;
+				theMenu.onMore = false;
 			}else{
 				LeanTween.move(Camera.main.gameObject,new Vector2(0,-10),0.5f).setEase(LeanTweenType.easeOutSine).setOnComplete(showMoreWindows);
-				theStage.onMore = true;
+				theMenu.onMore = true;
 			}
 
 

@@ -65,16 +65,16 @@ public class SoundEffectsHelper : MonoBehaviour
 	/// The file path is built from the clip name and extension, so asset names must match the files
 	/// under ResourcesWTF/Sounds.
 	/// </summary>
-	private void addSoundToDic(AudioClip soundName)
+	private void addSoundToDic(AudioClip soundClip)
 	{
-		addSoundToDic (soundName, ".wav");
+		addSoundToDic (soundClip, ".wav");
 	}
-	private void addSoundToDic(AudioClip soundName, string ext)
+	private void addSoundToDic(AudioClip soundClip, string ext)
 	{
-		int index = bypassAudioManager.RegisterSoundFile ("ResourcesWTF/Sounds/" + soundName.name+ext);
+		int index = bypassAudioManager.RegisterSoundFile ("ResourcesWTF/Sounds/" + soundClip.name+ext);
 		// Keyed by clip name. When a name repeats, only the first registered index is kept.
-		if (!soundNameDic.ContainsKey (soundName.name)) {
-			soundNameDic.Add (soundName.name, index);
+		if (!soundNameDic.ContainsKey (soundClip.name)) {
+			soundNameDic.Add (soundClip.name, index);
 		}
 	}
 	public void MakeButtonSound()
