@@ -92,7 +92,7 @@ public class StageScript : MonoBehaviour
 		int levelSelect = Config.getLevelSelect ();
 		SongHandler songHandler = FindObjectOfType<SongHandler> ();
 		song = songHandler.selectSong (levelSelect);
-		timerCustom = FindObjectOfType<SongHandler> ().getTimeSong (levelSelect, gameType);
+		timerCustom = songHandler.getTimeSong (levelSelect, gameType);
 
 		// custom velocity
 		if (gameType == Config.MODE_PIANO.TYPE_ARCADE) {
