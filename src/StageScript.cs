@@ -193,6 +193,9 @@ public class StageScript : MonoBehaviour
 
 	private void generateEndTile ()
 	{
+		if (haveGeneratedEnd)
+			return;
+		haveGeneratedEnd = true;
 		Transform tombolGenerated = Instantiate (buttonEnd);
 		tombolGenerated.transform.parent = tombolContainer.transform;
 		tombolGenerated.position = new Vector2 (0, 6.25f); // settato a mano percentuale
@@ -321,4 +324,9 @@ public class StageScript : MonoBehaviour
 	/// Cleared between tile boundaries so the next boundary can spawn again.
 	/// </summary>
 	private bool haveGeneratedTiles;
+
+	/// <summary>
+	/// Set when the end tile is placed, so later calls past the last row place no other.
+	/// </summary>
+	private bool haveGeneratedEnd;
 }

@@ -15,6 +15,7 @@ public class TilePressedScript : MonoBehaviour
 	StageScript theStage;
 	Transform tombolWrong;
 	bool isDestroy;
+	bool isGameOver;
 	private SpriteRenderer spriteRenderer;
 	private Animator anim;
 
@@ -130,9 +131,9 @@ public class TilePressedScript : MonoBehaviour
 	void Update ()
 	{
 		if (!isWhite && !isEnd) {
-			// Runs each frame while the tile stays below the line, so the game-over screen can be
-			// spawned more than once.
-			if (transform.position.y < -5.5f && !pressed) {
+			// A missed black tile below the line shows the game-over screen once.
+			if (transform.position.y < -5.5f && !pressed && !isGameOver) {
+				isGameOver = true;
 				GlobalScript.Instance.setGameOverPos (transform.position);
 				ShowGameOver ();
 				// Moves the board back so the missed tile shows at -3.75.
@@ -141,7 +142,8 @@ public class TilePressedScript : MonoBehaviour
 		}
 
 		if (isEnd) {
-			if (transform.position.y < -3) {
+			if (transform.position.y < -3 && !isGameOver) {
+				isGameOver = true;
 				print ("End");
 				if (theStage.gameType == Config.MODE_PIANO.TYPE_ARCADE ||
 				    theStage.gameType == Config.MODE_PIANO.TYPE_RELAY) {
